@@ -70,8 +70,7 @@ namespace UnityEngine
             scenes[activeScene]();
         }
 
-        static List<MonoBehaviour> Live() => objects.ToList().SelectMany(o => o.components.ToList()).OfType<MonoBehaviour>()
-            .Where(b => b.enabled && b.gameObject.activeInHierarchy).ToList();
+        static List<MonoBehaviour> Live() => objects.ToList().SelectMany(o => o.components.ToList()).OfType<MonoBehaviour>().Where(b => b.Live).ToList();
 
         static void Call(string message)
         {
@@ -81,7 +80,7 @@ namespace UnityEngine
         /// <summary>Calls the method of that name, private too, on an enabled behaviour of an active object.</summary>
         static void Send(MonoBehaviour b, string message, params object[] args)
         {
-            if (b.enabled && b.gameObject.activeInHierarchy)
+            if (b.Live)
                 b.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
                     ?.Invoke(b, BindingFlags.DoNotWrapExceptions, null, args, null);
         }

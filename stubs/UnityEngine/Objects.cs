@@ -60,6 +60,7 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         public bool enabled = true;
+        internal bool Live => enabled && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
