@@ -37,7 +37,7 @@ public class Collectible : MonoBehaviour //collectibles can be other things like
         anim = GetComponent<Animator>();
         // PlayerScript sits on the same object, so this script goes on the player.
         playerScript = GetComponent<PlayerScript>();
-        player = GetComponent<GameObject>();
+        player = gameObject;
     }
 
     // Update is called once per frame

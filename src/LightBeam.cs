@@ -28,7 +28,7 @@ public class LightBeam : MonoBehaviour
                 // centre 2 units lower.
                 Vector3 localPosition = new Vector3(transform.position.x, transform.position.y - (hit.distance/2), transform.position.z);
                 // The Y scale is three times the hit distance, e.g. 4 units gives a scale of 12.
-                Vector3 localScale = new Vector3(transform.localScale.x, (hit.distance*3), transform.position.z);
+                Vector3 localScale = new Vector3(transform.localScale.x, (hit.distance*3), transform.localScale.z);
                 transform.position = localPosition;
                 transform.localScale = localScale;
             }

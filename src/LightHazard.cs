@@ -100,9 +100,8 @@ public class LightHazard : MonoBehaviour
 
     IEnumerator TravelForward()
     {
-        // 0.1 is the arrival tolerance; a step of speed times fixedDeltaTime larger than that can
-        // jump past the end.
-        if (Vector3.Distance(transform.position, endPosition.position) <= .1)
+        // Arrived once within 0.1 of the end along X, or past it after a step larger than that.
+        if ((endPosition.position.x - transform.position.x) * direction.x <= .1)
         {
             // Only the direction flag changes after the wait, and it uses real time, ignoring
             // pause.
@@ -118,7 +117,7 @@ public class LightHazard : MonoBehaviour
 
     IEnumerator TravelBackward()
     {
-        if (Vector3.Distance(transform.position, startPosition.position) <= .1)
+        if ((transform.position.x - startPosition.position.x) * direction.x <= .1)
         {
             yield return new WaitForSecondsRealtime(timeToPause); //wait
             moveToTheEnd = true;

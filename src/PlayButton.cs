@@ -40,6 +40,7 @@ public class PlayButton : MonoBehaviour
         // a hidden menu.
         canvas.gameObject.SetActive(false); // turns off pause Canvas
         Time.timeScale = 1f; 
+        canvas1.gameObject.SetActive(true); // turns on PlayBtnCanvas
     }
 
     public void Quit(){

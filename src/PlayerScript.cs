@@ -8,6 +8,7 @@ public class PlayerScript : MonoBehaviour
     public float maxVelocity = 4f; //max speed at which the player can move
     private bool grounded;
     private bool groundedOnEdge;
+    private bool jumpPressed;
     private Rigidbody2D myBody;
     private Animator anim; //access the animator of the player
 
@@ -25,6 +26,15 @@ public class PlayerScript : MonoBehaviour
     void FixedUpdate()
     {
         PlayerWalkKeyboard();
+    }
+
+    void Update()
+    {
+        // A press while running is kept until the next physics step, which may come a frame later.
+        if (Input.GetKeyDown(KeyCode.Space) && Time.timeScale > 0f)
+        {
+            jumpPressed = true;
+        }
     }
 
     void InitializeVariables()
@@ -84,10 +94,9 @@ public class PlayerScript : MonoBehaviour
 
 
 
-        // GetKeyDown is read in FixedUpdate, so a press between physics steps can be missed or
-        // seen twice.
-        if (Input.GetKeyDown(KeyCode.Space))
+        if (jumpPressed)
         {
+            jumpPressed = false;
             anim.Play("Jump");
             // A jump from the ground uses the full force, while from an Edge it uses half, e.g.
             // 350 for 700.

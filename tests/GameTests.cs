@@ -70,6 +70,7 @@ public class GameTests
         Run(1, 0, KeyCode.Escape);
         Get<PlayButton>("PauseCanvas").Resume();
         Assert.False(Find("PauseCanvas").activeSelf);
+        Assert.True(Find("PlayBtnCanvas").activeSelf);
         Assert.Equal(1f, Time.timeScale);
     }
 
@@ -99,24 +100,32 @@ public class GameTests
         Load("gameplay");
         var body = Get<Rigidbody2D>("Player1");
         Run(5);
-        Run(1, 0, KeyCode.Space);
+        Run(2, 0, KeyCode.Space);
         var rising = body.velocity.y;
         Assert.InRange(rising, 13f, 14f);
-        Run(1, 0, KeyCode.Space);
+        Run(2, 0, KeyCode.Space);
         Assert.True(body.velocity.y < rising);
         for (int i = 0; i < 200 && body.velocity.y >= 0f; i++) Run(1);
         Run(1);
         Assert.Equal(2.2f, body.gravityScale);
         for (int i = 0; i < 200 && body.velocity.y != 0f; i++) Run(1);
-        Run(1, 0, KeyCode.Space);
+        Run(2, 0, KeyCode.Space);
         Assert.InRange(body.velocity.y, 13f, 14f);
 
         Load("gameplay");
         body = Get<Rigidbody2D>("Player1");
         Place(10, 2);
         Run(30);
-        Run(1, 0, KeyCode.Space);
+        Run(2, 0, KeyCode.Space);
         Assert.InRange(body.velocity.y, 6f, 7f);
+
+        Load("gameplay");
+        body = Get<Rigidbody2D>("Player1");
+        Run(5);
+        Time.fixedDeltaTime = 0.04f;
+        Run(2, 0, KeyCode.Space);
+        Time.fixedDeltaTime = 0.02f;
+        Assert.True(body.velocity.y > 0f);
     }
 
     [Fact]
@@ -201,6 +210,11 @@ public class GameTests
         Run(10);
         Assert.True(light.transform.position.x > 22f);
         Assert.False(Get<BoxCollider2D>("LightHazard").enabled);
+
+        Load("gameplay");
+        Find("HazardEnd").transform.position = new Vector3(26, 5);
+        Run(130);
+        Assert.InRange(Find("LightHazard").transform.position.x, 25.9f, 26.1f);
     }
 
     [Fact]
