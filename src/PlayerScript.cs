@@ -30,7 +30,7 @@ public class PlayerScript : MonoBehaviour
 
     void Update()
     {
-        // A press while running is kept until the next physics step, which may come a frame later.
+        // A press while not paused is kept until the next physics step, which may come a frame later.
         if (Input.GetKeyDown(KeyCode.Space) && Time.timeScale > 0f)
         {
             jumpPressed = true;
