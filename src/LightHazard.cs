@@ -32,7 +32,7 @@ public class LightHazard : MonoBehaviour
     void Start()
     {
         //hazard is set ot start position 
-        transform.position = startPosition.transform.position;
+        transform.position = startPosition.position;
         lightOff = false;
         // This replaces the beam set in the Inspector with the one on spotlight, so spotlight must
         // carry a LightBeam.

@@ -69,7 +69,7 @@ public class PlayerScript : MonoBehaviour
             transform.localScale = tempScale;
             anim.Play("Run");
             // This needs Player1 in the scene, found in Start, or it throws.
-            player.gameObject.transform.localScale = new Vector3(.5f, .5f, .5f);
+            player.transform.localScale = new Vector3(.5f, .5f, .5f);
 
 
         }
@@ -83,7 +83,7 @@ public class PlayerScript : MonoBehaviour
             tempScale.x = -1f; //basically reverses the orientation
             transform.localScale = tempScale;
             anim.SetBool("Running", true);
-            player.gameObject.transform.localScale = new Vector3(-.5f, .5f, .5f);
+            player.transform.localScale = new Vector3(-.5f, .5f, .5f);
 
         }
         else if (h == 0) // no key

@@ -24,7 +24,7 @@ public class Switch : MonoBehaviour
         if(col.gameObject.CompareTag("Player")) // to make sure the thing that is colliding is the player and not something else.
         {
             // Places the lever at a fixed local position; it is never moved back.
-            switchLever.gameObject.transform.localPosition = new Vector3(-2.3f, 38f, 3f);
+            switchLever.transform.localPosition = new Vector3(-2.3f, 38f, 3f);
         }
     }
 }
