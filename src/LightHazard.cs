@@ -43,11 +43,11 @@ public class LightHazard : MonoBehaviour
         // Movement is along X only, and the sign comes from which end lies further left.
         if(startPosition.position.x > endPosition.position.x)
         {
-            direction = new Vector3(-1,0,0);
+            direction = Vector3.left;
         }
         else
         {
-            direction = new Vector3(1,0,0);
+            direction = Vector3.right;
         }
 
         if(shouldMove)
