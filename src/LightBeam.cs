@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class LightBeam : MonoBehaviour
 {
-    private GameObject obj;
+    private GameObject lastHitObject;
     // Start is called before the first frame update
     void Start()
     {
-        obj = null;
+        lastHitObject = null;
     }
 
     /// <summary>
@@ -21,24 +21,23 @@ public class LightBeam : MonoBehaviour
             Debug.Log(hit.collider.gameObject.name); // this prints the things that the beam hits
             // Only resizes when the hit object changes, so a repeated call against the same
             // surface leaves the beam alone.
-            if (hit.collider.gameObject != obj)
+            if (hit.collider.gameObject != lastHitObject)
             {
-                obj = hit.collider.gameObject;
+                lastHitObject = hit.collider.gameObject;
                 // Moves the beam down by half the hit distance, e.g. a hit at 4 units puts its
                 // centre 2 units lower.
-                Vector3 localPosition = new Vector3(transform.position.x, transform.position.y - (hit.distance/2), transform.position.z);
+                transform.position = new Vector3(transform.position.x, transform.position.y - (hit.distance/2), transform.position.z);
                 // The Y scale is three times the hit distance, e.g. 4 units gives a scale of 12.
-                Vector3 localScale = new Vector3(transform.localScale.x, (hit.distance*3), transform.localScale.z);
-                transform.position = localPosition;
-                transform.localScale = localScale;
+                transform.localScale = new Vector3(transform.localScale.x, (hit.distance*3), transform.localScale.z);
             }
         }
         else
         {
-            // Clearing obj means the next hit, even on the same object, resizes the beam again.
-            if(obj != null)
+            // Clearing lastHitObject means the next hit, even on the same object, resizes the beam
+            // again.
+            if(lastHitObject != null)
             {
-                obj = null;
+                lastHitObject = null;
             }
         }
     }
